@@ -38,7 +38,7 @@ namespace Assets.Main.src.app.popup.options
 
             SoundModel.Instance.PlaySound(SoundEnum.ButtonClick);
 
-            if (ScreenHolder.Instance._currentScreenID != ScreenIDEnum.StartScreen)
+            if (ScreenHolder.Instance._currentScreenID != ScreenEnum.StartScreen)
             {
                 ScreenHolder.Instance.CloseAllPopups();
                 ScreenHolder.Instance.ShowStartScreen();

@@ -35,7 +35,7 @@ namespace Assets.Main.src.app.popup.options
 
             SoundModel.Instance.PlaySound(SoundEnum.ButtonClick);
 
-            if (ScreenHolder.Instance._currentScreenID != ScreenIDEnum.StartScreen)
+            if (ScreenHolder.Instance._currentScreenID != ScreenEnum.StartScreen)
             {
                 ScreenHolder.Instance.CloseAllPopups();
                 ScreenHolder.Instance.ShowStartScreen();
@@ -83,7 +83,7 @@ namespace Assets.Main.src.app.popup.options
 
             // ExitSprite1 is used on the start screen, where the button quits. ExitSprite2 is used
             // elsewhere, where it goes home. This must match OnExitButtonClicked.
-            if (ScreenHolder.Instance._currentScreenID != ScreenIDEnum.StartScreen)
+            if (ScreenHolder.Instance._currentScreenID != ScreenEnum.StartScreen)
             {
                 ExitButton.GetComponent<Image>().sprite = ExitSprite2;
             }

@@ -1,0 +1,14 @@
+namespace Assets.Main
+{
+    public enum PopupEnum
+    {
+        GameOver,
+        GotNumber,
+        Options,
+        OptionsIngame,
+        Tutorial,
+        TutorialScore,
+        InternetConnect,
+        FacebookConnect
+    }
+}

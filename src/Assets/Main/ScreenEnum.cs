@@ -1,0 +1,9 @@
+namespace Assets.Main
+{
+    public enum ScreenEnum
+    {
+        StartScreen,
+        SelectGameScreen,
+        Level
+    }
+}

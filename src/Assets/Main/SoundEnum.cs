@@ -1,0 +1,12 @@
+namespace Assets.Main
+{
+    public enum SoundEnum
+    {
+        ButtonClick,
+        TileSelect,
+        TilePop,
+        TileConstruct,
+        GameOver,
+        NumberComplete
+    }
+}

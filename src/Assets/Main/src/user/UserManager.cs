@@ -1,0 +1,24 @@
+using UnityEngine;
+
+namespace Assets.Main.src.user
+{
+    /// <summary>
+    /// The signed-in user.
+    /// </summary>
+    public class UserManager : MonoBehaviour
+    {
+        public static UserManager Instance;
+
+        public Texture UserTexture;
+
+        private void Awake()
+        {
+            Instance = this;
+        }
+
+        public bool IsLoggendIn()
+        {
+            return false;
+        }
+    }
+}
