@@ -29,17 +29,14 @@ public class FacebookConnectPopupView : MonoBehaviour {
             {
                 FacebookHelper.Instance.Login();
             }
+            ScreenHolder.Instance.CloseLastPopup();
         }
         else
         {
-            // This closes itself first so that the connection popup it opens next is not the one
-            // closed by the final line.
+            // This closes itself, so the connection popup it opens next takes its place and stays.
             ScreenHolder.Instance.CloseLastPopup();
             ScreenHolder.Instance.ShowInternetConnectPopup();
         }
-        // This runs on every path. When offline, it closes the popup that was just shown unless
-        // the popup order prevents that.
-        ScreenHolder.Instance.CloseLastPopup();
     }
 
     void Start () {

@@ -33,6 +33,8 @@ public class MainContext : MonoBehaviour
         this.LocalStorage = gameObject.AddComponent<LocalStorage>();
         this.GameModel = gameObject.AddComponent<GameModel>();
         this.AdsHelper = gameObject.AddComponent<AdsHelper>();
+
+        FB.Init(SetInit, OnHideUnity);
     }
 
     // Use this for initialization

@@ -11,6 +11,9 @@ namespace Assets.Main.src.user
 
         public Texture UserTexture;
 
+        // Set by FacebookHelper when a sign-in completes.
+        public bool _isLoggedIn;
+
         private void Awake()
         {
             Instance = this;
@@ -18,7 +21,7 @@ namespace Assets.Main.src.user
 
         public bool IsLoggendIn()
         {
-            return false;
+            return _isLoggedIn;
         }
     }
 }

@@ -1,3 +1,4 @@
+using Ads;
 using UnityEngine;
 
 namespace Assets.Main.src.app.model
@@ -9,6 +10,9 @@ namespace Assets.Main.src.app.model
     {
         public static AdsHelper Instance;
 
+        private Banner _banner;
+        private Interstitial _interstitial;
+
         private void Awake()
         {
             Instance = this;
@@ -16,23 +20,36 @@ namespace Assets.Main.src.app.model
 
         public void DestroyBanner()
         {
+            if (_banner != null)
+            {
+                _banner.Destroy();
+                _banner = null;
+            }
         }
 
+        /// <summary>
+        /// One banner at a time: a new board's banner replaces the one before.
+        /// </summary>
         public void DisplaySmartBanner()
         {
+            DestroyBanner();
+            _banner = new Banner();
         }
 
         public void RequestInterstitial()
         {
+            _interstitial = new Interstitial();
+            _interstitial.Load();
         }
 
         public bool IsInterstitialReady()
         {
-            return false;
+            return _interstitial != null && _interstitial.IsLoaded;
         }
 
         public void DisplayInterstitial()
         {
+            _interstitial.Show();
         }
     }
 }
