@@ -33,19 +33,18 @@ public class PolyBezier : MonoBehaviour
 		{
 		LineRenderer line = GetComponent<LineRenderer>();
 		int count = 300;
-		// Integer division: with fewer than 300 waypoints step is 0 and the loop below never
-		// advances, so only the break on k stops it.
-		int step = _waypoints.Count / count;
+		// A fractional step, so that the points run from the first waypoint to the last.
+		float step = (_waypoints.Count - 1) / (count - 1f);
 		int k = 0;
 		line.SetVertexCount(count);
 		line.SetWidth(35f,35f);
-		for (int i = 0; i < (_waypoints.Count - step); i += step)
+		for (float i = 0; i < _waypoints.Count; i += step)
 		{
 			if(k >= count)
 			{
 			break;
 			}
-			line.SetPosition(k,_waypoints[i]);
+			line.SetPosition(k,_waypoints[(int)i]);
 			k++;
 		}
 		}

@@ -131,7 +131,7 @@ namespace Holoville.HOTween
                 foreach (var c in _channels) c.from = Get(c);
                 _begun = true;
             }
-            float t = _duration <= 0 ? 1 : Math.Min(1, (_elapsed - _parms.delay) / _duration);
+            float t = _duration <= 0 ? 1 : Math.Min(1, (_elapsed - _parms.delay + 1e-5f) / _duration);
             float e = t >= 1 ? 1 : Ease(_parms.ease, t);
             foreach (var c in _channels) Set(c, Lerp(c.from, c.to, e));
             _parms.onUpdate?.Invoke();

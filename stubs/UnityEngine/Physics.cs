@@ -100,7 +100,7 @@ namespace UnityEngine
         internal static void Step(float deltaTime) { }
     }
 
-    public class LineRenderer : Component
+    public class LineRenderer : Component, IDescribed
     {
         private Vector3[] _positions = new Vector3[0];
         public float startWidth { get; private set; }
@@ -111,5 +111,6 @@ namespace UnityEngine
         public void SetWidth(float start, float end) { startWidth = start; endWidth = end; }
         public void SetPosition(int index, Vector3 position) => _positions[index] = position;
         public Vector3 GetPosition(int index) => _positions[index];
+        public string Describe() => "(line of " + positionCount + " points)";
     }
 }
