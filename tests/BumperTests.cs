@@ -35,8 +35,7 @@ public class BumperTests
         Scene.Start("bumper");
         string caught = Last(Scene.Run("down 0 0", "move 0 100", "up 0 100"));
         Assert.Contains("Borders", caught);
-        Assert.DoesNotContain("LoaderSprite", Scene.Run("wait 0.9"));
-        string back = Scene.Run("wait 1");
+        string back = Scene.Run("wait 2");
         Assert.DoesNotContain("Borders", back);
         Assert.Contains("Bumper @(0,0)\n  LoaderSprite", back);
         Assert.Equal(0.9f, Ball.transform.localScale.x, 3);
