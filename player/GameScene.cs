@@ -1,6 +1,7 @@
 // The game scene, as the game's scene holds it: MainContext with the analytics component,
 // SoundModel with its AudioSource and clips, ScreenHolder and a camera.
 using System.Linq;
+using Assets.Main.src;
 using Assets.Main.src.app.model;
 using Assets.Main.src.game.tenGame;
 using UnityEngine;
@@ -25,6 +26,21 @@ public static partial class Scenes
 
         new GameObject("ScreenHolder").AddComponent<ScreenHolder>();
         new GameObject("Main Camera").AddComponent<Camera>();
+        Engine.Collapse = BoardText;
+    }
+
+    /// <summary>A level as a grid of numbers, row 0 on top, selected tiles in brackets, and its score.</summary>
+    private static string BoardText(GameObject go)
+    {
+        if (!(go.GetComponent<LevelEngine>() is LevelEngine level) || level._grid == null) return null;
+        var text = new System.Text.StringBuilder(go.name + " score " + level._score + "\n");
+        for (int y = 0; y < level._size; y++)
+        {
+            for (int x = 0; x < level._size; x++)
+                text.Append(level._grid[x, y]._isSelected ? $"[{level._grid[x, y]._tileType,2}]" : $" {level._grid[x, y]._tileType,2} ");
+            text.Append('\n');
+        }
+        return text.ToString();
     }
 
     private static AudioClip Clip(string name) => new AudioClip { name = name };

@@ -167,6 +167,7 @@ using Assets.Main.src.app.storage;
 
     void ShowAndroidBanner()
     {
+        AndroidButton.gameObject.SetActive(true);
     }
 
     /// <summary>
