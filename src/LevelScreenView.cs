@@ -108,8 +108,8 @@ using Assets.Main.src.app.storage;
             _currentLevel.transform.position = new Vector3(0f, -70f, 0f);
             // Moving the score panel to the last sibling draws it above the freshly added level.
             _scorePanel.transform.SetAsLastSibling();
-            // The best score shown here is read once at load; HandlerScoreChanged updates the
-            // model but not this text.
+            // The best score shown here is read at load; HandlerScoreChanged raises it when it is
+            // beaten.
             _maxScoreText.GetComponentInChildren<Text>().text = "max " + GameModel.Instance._maxScore;
         }
         MainContext.Instance.GoogleAnalyticsV3.LogEvent("Level", "LoadLevel", levelId, 0);
@@ -182,6 +182,7 @@ using Assets.Main.src.app.storage;
         if (score > GameModel.Instance._maxScore)
         {
             GameModel.Instance._maxScore = score;
+            _maxScoreText.GetComponentInChildren<Text>().text = "max " + score;
         }
     }
 

@@ -17,7 +17,7 @@ public class LevelTests
     }
 
     /// <summary>Gives the board's tiles these numbers, row 0 first.</summary>
-    private static LevelEngine Board(params string[] rows)
+    internal static LevelEngine Board(params string[] rows)
     {
         LevelEngine level = Scene.Find<LevelEngine>();
         for (int y = 0; y < rows.Length; y++)
@@ -64,6 +64,7 @@ public class LevelTests
         Assert.Contains("sound: tile_pop", shown);
         Assert.Equal(new[] { 5, 9, 2 }, Column(level, 0).Skip(1));
         Assert.Contains("ScoreText \"4\"", shown);
+        Assert.Contains("MaxScoreText \"max 4\"", shown);
         Assert.Equal(4, GameModel.Instance._maxScore);
     }
 

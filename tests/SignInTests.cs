@@ -1,5 +1,3 @@
-using System;
-using System.IO;
 using Assets.Main.src.app.model;
 using Assets.Main.src.user;
 using UnityEngine;
@@ -17,23 +15,11 @@ public class SignInTests
         else ScreenHolder.Instance.ShowGotNumberPopUp();
     }
 
-    // The board screen as a started board shows it; the board itself comes from LevelEngine.
-    private static LevelScreenView LevelScreen()
+    // A 4x4 board whose next merge, of the top left pair, ends the game with a score of 12.
+    private static string PlayToGameOver()
     {
-        var view = ScreenHolder.Instance.GetComponentInChildren<LevelScreenView>(true);
-        view.gameObject.SetActive(true);
-        return view;
-    }
-
-    // Runs a handler of the board screen as its level's signal would, answering what it printed.
-    private static string Signal(LevelScreenView view, string handler)
-    {
-        var output = new StringWriter();
-        TextWriter original = Console.Out;
-        Console.SetOut(output);
-        Engine.Call(view, handler);
-        Console.SetOut(original);
-        return output.ToString();
+        LevelTests.Board("5 5 12 13", "14 15 16 17", "18 19 20 21", "22 23 24 25");
+        return Scene.Run("tile 0 0", "tile 1 0", "wait 1");
     }
 
     [Fact]
@@ -110,23 +96,21 @@ public class SignInTests
     public void GameOverPostsTheScore()
     {
         Scene.Start("game");
-        Scene.Run("press FbConnectButton");
-        GameModel.Instance._currentScore = 120;
-        Assert.Contains("post /me/scores: [score, 120]", Signal(LevelScreen(), "HandlerGameOver"));
-        Assert.Contains("GameOverPopup", Scene.Run("wait 2"));
+        Scene.Run("press FbConnectButton", "press StartButton", "press Button4x4", "press PlayButton");
+        string shown = PlayToGameOver();
+        Assert.Contains("post /me/scores: [score, 12]", shown);
+        Assert.Contains("GameOverPopup", shown);
     }
 
     [Fact]
     public void TheBannerShowsWhenABoardStartsAndGoesAtGameOverAndOnTheMenus()
     {
         Scene.Start("game");
-        LevelScreenView view = LevelScreen();
-        Assert.Contains("ad: banner shown", Signal(view, "HandlerSignallevelInitialized"));
-        Signal(view, "HandlerGameOver");
-        Assert.Contains("ad: banner removed", Scene.Run("wait 2"));
+        Assert.Contains("ad: banner shown", Scene.Run("press StartButton", "press Button4x4", "press PlayButton"));
+        Assert.Contains("ad: banner removed", PlayToGameOver());
 
-        Signal(view, "HandlerSignallevelInitialized");
-        Assert.Contains("ad: banner removed", Scene.Run("press PlayButton"));
+        Assert.Contains("ad: banner shown", Scene.Run("press PlayButton", "press Button4x4", "press PlayButton"));
+        Assert.Contains("ad: banner removed", Scene.Run("press OptionsButton", "press ExitButton"));
     }
 
     [Theory]
