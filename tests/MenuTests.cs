@@ -82,7 +82,7 @@ public class MenuTests
         Scene.Run("wait 1");
         Assert.Equal(200, Shown("Button4x4").transform.localPosition.y, 1);
         Assert.False(Shown("Button4x4").GetComponent<SelectGameButton>()._isLocked);
-        Assert.False(Shown("Button4x4").transform.GetChild(1).gameObject.activeSelf);
+        Assert.False(Shown("Button4x4").transform.GetChild(0).gameObject.activeSelf);
         Assert.True(Shown("Button5x5").GetComponent<SelectGameButton>()._isLocked);
         Assert.NotNull(Shown("Lock"));
 

@@ -37,9 +37,9 @@ public class SignInTests
         Scene.Start("game");
         Offline();
         string screen = Scene.Run("press FbConnectButton");
-        Assert.Contains("No internet connection", screen);
+        Assert.Contains("InternetConnectPopup(Clone)", screen);
         Assert.False(UserManager.Instance.IsLoggendIn());
-        Assert.DoesNotContain("No internet connection", Scene.Run("press Button"));
+        Assert.DoesNotContain("InternetConnectPopup(Clone)", Scene.Run("press Button"));
     }
 
     [Theory]
@@ -58,10 +58,10 @@ public class SignInTests
     {
         Scene.Start("game");
         OpenPopup("GameOver");
-        Assert.Contains("Connect to share", Scene.Run("press ShareButton"));
+        Assert.Contains("FacebookConnectPopup(Clone)", Scene.Run("press ShareButton"));
         string screen = Scene.Run("press Button");
         Assert.True(UserManager.Instance.IsLoggendIn());
-        Assert.DoesNotContain("Connect to share", screen);
+        Assert.DoesNotContain("FacebookConnectPopup(Clone)", screen);
         Assert.Contains("GameOverPopup", screen);
     }
 
@@ -73,10 +73,10 @@ public class SignInTests
         Scene.Run("press ShareButton");
         Offline();
         string screen = Scene.Run("press Button");
-        Assert.Contains("No internet connection", screen);
-        Assert.DoesNotContain("Connect to share", screen);
+        Assert.Contains("InternetConnectPopup(Clone)", screen);
+        Assert.DoesNotContain("FacebookConnectPopup(Clone)", screen);
         screen = Scene.Run("press Button");
-        Assert.DoesNotContain("No internet connection", screen);
+        Assert.DoesNotContain("InternetConnectPopup(Clone)", screen);
         Assert.Contains("GotNumberPopup", screen);
     }
 
@@ -88,7 +88,7 @@ public class SignInTests
         Offline();
         OpenPopup("GameOver");
         string screen = Scene.Run("press ShareButton");
-        Assert.Contains("No internet connection", screen);
+        Assert.Contains("InternetConnectPopup(Clone)", screen);
         Assert.DoesNotContain("post /me", screen);
     }
 
