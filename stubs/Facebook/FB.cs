@@ -23,13 +23,11 @@ namespace Facebook.Unity
             public Texture2D Texture { get; set; }
         }
 
-        public static bool IsInitialized { get; private set; }
         public static bool IsLoggedIn { get; private set; }
 
         public static void Init(InitDelegate onInitComplete, HideUnityDelegate onHideUnity = null)
         {
             // A fresh start keeps no session.
-            IsInitialized = true;
             IsLoggedIn = false;
             onInitComplete?.Invoke();
         }

@@ -22,7 +22,6 @@ namespace Holoville.HOTween
 
     public class TweenEvent
     {
-        public Tween tween { get; internal set; }
         public object[] parms { get; internal set; }
     }
 
@@ -59,7 +58,6 @@ namespace Holoville.HOTween
         private readonly List<Channel> _channels = new List<Channel>();
         private float _elapsed;
         private bool _begun;
-        public bool isComplete { get; private set; }
 
         internal Tween(object target, float duration, TweenParms parms, bool from)
         {
@@ -136,9 +134,8 @@ namespace Holoville.HOTween
             foreach (var c in _channels) Set(c, Lerp(c.from, c.to, e));
             _parms.onUpdate?.Invoke();
             if (t < 1) return true;
-            isComplete = true;
             _parms.onComplete?.Invoke();
-            _parms.onCompleteWParms?.Invoke(new TweenEvent { tween = this, parms = _parms.onCompleteParms });
+            _parms.onCompleteWParms?.Invoke(new TweenEvent { parms = _parms.onCompleteParms });
             return false;
         }
     }

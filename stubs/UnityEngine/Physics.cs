@@ -7,19 +7,18 @@ namespace UnityEngine
     /// <summary>The mouse, fed by the host.</summary>
     public static class Input
     {
-        private static bool _down, _up, _held;
+        private static bool _down, _up;
         public static Vector3 mousePosition { get; private set; }
 
         public static bool GetMouseButtonDown(int button) => button == 0 && _down;
         public static bool GetMouseButtonUp(int button) => button == 0 && _up;
-        public static bool GetMouseButton(int button) => button == 0 && _held;
 
-        public static void MouseDown(Vector3 position) { mousePosition = position; _down = _held = true; }
+        public static void MouseDown(Vector3 position) { mousePosition = position; _down = true; }
         public static void MouseMove(Vector3 position) => mousePosition = position;
-        public static void MouseUp(Vector3 position) { mousePosition = position; _up = true; _held = false; }
+        public static void MouseUp(Vector3 position) { mousePosition = position; _up = true; }
 
         internal static void EndFrame() => _down = _up = false;
-        internal static void Clear() { _down = _up = _held = false; mousePosition = Vector3.zero; }
+        internal static void Clear() { _down = _up = false; mousePosition = Vector3.zero; }
     }
 
     /// <summary>A flat camera: a screen point is the world point at the camera's position plus it.</summary>
@@ -211,12 +210,11 @@ namespace UnityEngine
     public class LineRenderer : Component, IDescribed
     {
         private Vector3[] _positions = new Vector3[0];
-        public float startWidth { get; private set; }
-        public float endWidth { get; private set; }
         public int positionCount => _positions.Length;
 
         public void SetVertexCount(int count) => System.Array.Resize(ref _positions, count);
-        public void SetWidth(float start, float end) { startWidth = start; endWidth = end; }
+        /// <summary>The text renderer draws no width.</summary>
+        public void SetWidth(float start, float end) { }
         public void SetPosition(int index, Vector3 position) => _positions[index] = position;
         public Vector3 GetPosition(int index) => _positions[index];
         public string Describe() => "(line of " + positionCount + " points)";

@@ -101,8 +101,8 @@ namespace UnityEngine
     public class AudioSource : Behaviour
     {
         public bool mute { get; set; }
-        public bool isPlaying { get; private set; }
-        public void Play() => isPlaying = true;
+        /// <summary>The source has no clip of its own here, so there is nothing to print.</summary>
+        public void Play() { }
 
         /// <summary>Prints the clip played, unless muted.</summary>
         public void PlayOneShot(AudioClip clip, float volumeScale)
