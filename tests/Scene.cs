@@ -11,14 +11,9 @@ public static class Scene
 {
     public static void Start(string scene, bool keepSettings = false, int seed = 1)
     {
-        if (!keepSettings)
-        {
-            PlayerPrefs.path = Path.Combine(Path.GetTempPath(), "tests-playerprefs-" + Guid.NewGuid() + ".json");
-        }
-        else
-        {
-            PlayerPrefs.path = PlayerPrefs.path;
-        }
+        // Setting the path reads the settings file anew, as a new run of the player does.
+        PlayerPrefs.path = keepSettings ? PlayerPrefs.path
+            : Path.Combine(Path.GetTempPath(), "tests-playerprefs-" + Guid.NewGuid() + ".json");
         UnityEngine.Random.InitState(seed);
         Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
         Player.Setup(scene);

@@ -116,6 +116,8 @@ namespace UnityEngine
     {
         private static HashSet<(Collider2D, Collider2D)> _touching = new HashSet<(Collider2D, Collider2D)>();
 
+        internal static void Clear() => _touching = new HashSet<(Collider2D, Collider2D)>();
+
         private static List<T> All<T>() => Engine.Roots.SelectMany(r => r.GetComponentsInChildren<T>()).ToList();
 
         public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction)
