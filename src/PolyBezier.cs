@@ -33,7 +33,8 @@ public class PolyBezier : MonoBehaviour
 		{
 		LineRenderer line = GetComponent<LineRenderer>();
 		int count = 300;
-		// A fractional step, so that the points run from the first waypoint to the last.
+		// A fractional step, rounded to the nearest waypoint, so that the points run from the first
+		// waypoint to the last.
 		float step = (_waypoints.Count - 1) / (count - 1f);
 		int k = 0;
 		line.SetVertexCount(count);
@@ -44,7 +45,7 @@ public class PolyBezier : MonoBehaviour
 			{
 			break;
 			}
-			line.SetPosition(k,_waypoints[(int)i]);
+			line.SetPosition(k,_waypoints[(int)(i + 0.5f)]);
 			k++;
 		}
 		}

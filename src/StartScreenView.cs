@@ -106,7 +106,7 @@ public class StartScreenView : MonoBehaviour
     }
 
     /// <summary>
-    /// Runs on sign-out. It restores the connect button and drops the sprite, so a later sign-in
+    /// Runs on sign-out. It restores the connect button and destroys the sprite, so a later sign-in
     /// builds a fresh one.
     /// </summary>
     void RemoveUserInfo()
@@ -116,6 +116,7 @@ public class StartScreenView : MonoBehaviour
             return;
         }
 
+        Destroy(UserImage.sprite);
         UserImage.sprite = null;
         UserImage.gameObject.SetActive(false);
         FbConnectButton.gameObject.SetActive(true);

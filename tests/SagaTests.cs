@@ -1,5 +1,6 @@
 using System.Linq;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 public class SagaTests
@@ -28,6 +29,39 @@ public class SagaTests
         Assert.True(Vector3.Distance(nodes[0], Scene.Find<SagaScreenView>().Trubi.transform.localPosition) < 2);
         // Level 1 sits at y -810: the content would go to 810, but 2000 / 2 - 370 is its bound.
         Assert.Equal(630, Y(Scene.Find<ScrollCotentHolderController>()), 3);
+    }
+
+    [Fact]
+    public void StagesAndMarkerAgreeWhenTheMapIsMovedAndScaled()
+    {
+        Engine.Reset();
+        new GameObject("Main Camera").AddComponent<Camera>();
+        var map = (GameObject)Object.Instantiate(Resources.Load<GameObject>("Saga/SagaScreen"));
+        map.transform.position = new Vector3(40, 630);
+        map.transform.localScale = new Vector3(0.5f, 0.5f, 1);
+        Scene.Run("wait 1");
+        Vector3[] nodes = Path.bezier.nodes;
+        Button[] stages = map.GetComponentsInChildren<Button>();
+        for (int n = 0; n < 10; n++) Assert.Equal(nodes[n], stages[n].transform.localPosition);
+        Transform trubi = map.GetComponent<SagaScreenView>().Trubi.transform;
+        Assert.True(Vector3.Distance(nodes[0], trubi.localPosition) < 2);
+        Assert.True(Vector3.Distance(stages[0].transform.lossyScale, trubi.lossyScale) < 0.01f);
+    }
+
+    [Fact]
+    public void APathOfFewWaypointsIsDrawnFromEndToEnd()
+    {
+        Engine.Reset();
+        var go = new GameObject("Path");
+        go.SetActive(false);
+        var line = go.AddComponent<LineRenderer>();
+        var path = go.AddComponent<PolyBezier>();
+        path.bezier.nodes = new[] { new Vector3(0, 0), new Vector3(0, 50), new Vector3(0, 100) };
+        go.SetActive(true);
+        Engine.Frame(1f / 60f);
+        Assert.True(path._waypoints.Count < 300);
+        Assert.Equal(path._waypoints[0], line.GetPosition(0));
+        Assert.Equal(path._waypoints[path._waypoints.Count - 1], line.GetPosition(299));
     }
 
     [Fact]
