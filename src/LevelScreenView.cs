@@ -84,7 +84,7 @@ using Assets.Main.src.app.storage;
             DestroyLevel();
         }
 
-        _currentLevel = GameObject.Instantiate(Resources.Load<GameObject>(levelId)) as GameObject;
+        _currentLevel = GameObject.Instantiate(Resources.Load<GameObject>(levelId));
 
         // AddOnce keeps the game-over sequence (save, score post, popup coroutine) from running
         // twice if the engine signals again.

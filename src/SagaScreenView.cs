@@ -59,7 +59,7 @@ public class SagaScreenView : MonoBehaviour
     {
         // Replaces the prefab reference with the spawned copy; calling this twice would clone that
         // copy.
-        Trubi = GameObject.Instantiate(Trubi, new Vector3(_polyBezier._waypoints[0].x, _polyBezier._waypoints[0].y), new Quaternion()) as GameObject;
+        Trubi = GameObject.Instantiate(Trubi, new Vector3(_polyBezier._waypoints[0].x, _polyBezier._waypoints[0].y), new Quaternion());
         Trubi.transform.SetParent(Path.transform, false);
 
         PutTrubiToLevel(levelId);
@@ -73,7 +73,7 @@ public class SagaScreenView : MonoBehaviour
     {
         if (_polyBezier.bezier.nodes.Length > index )
         {
-            GameObject levelItem = GameObject.Instantiate(LevelItemPrefab, new Vector3(_polyBezier.bezier.nodes[index].x, _polyBezier.bezier.nodes[index].y, _polyBezier.bezier.nodes[index].z), new Quaternion()) as GameObject;
+            GameObject levelItem = GameObject.Instantiate(LevelItemPrefab, new Vector3(_polyBezier.bezier.nodes[index].x, _polyBezier.bezier.nodes[index].y, _polyBezier.bezier.nodes[index].z), new Quaternion());
             // The node is a position on the path, so it stays the stage's local position.
             levelItem.transform.SetParent(Path.transform, false);
             levelItem.GetComponentInChildren<Text>().text = (index + 1).ToString("d");
