@@ -91,7 +91,7 @@ public class GameOverPopupView : MonoBehaviour
         // in over half a second.
         Panel.transform.localScale = new Vector3(0, 0, 0);
 
-        Tween tween = HOTween.To(Panel.transform, 0.5f,
+        HOTween.To(Panel.transform, 0.5f,
             new TweenParms().Prop("localScale", new Vector3(1, 1, 1)).
                 Ease(EaseType.EaseOutBack));
 

@@ -20,7 +20,7 @@ namespace Assets.Main.src.game
 		    transform.localScale = new Vector3(0, 0, 0);
 
 		    // Over one second it overshoots slightly, then settles at full size.
-		    Tween tween = HOTween.To(transform, 1f,
+		    HOTween.To(transform, 1f,
 		        new TweenParms().Prop("localScale", new Vector3(1, 1, 1)).
 		            Ease(EaseType.EaseOutBack));
 			
