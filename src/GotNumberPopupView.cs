@@ -7,8 +7,8 @@ using Assets.Main.src.app.model;
 using Assets.Main.src.app.storage;
 
 /// <summary>
-/// Game-over popup. It shows the reached number and the score, and on the first finish of a board
-/// it unlocks the next board size and saves progress.
+/// Popup for reaching the board's target number. It shows the reached number and the score, and
+/// the first time a board's target is reached it unlocks the next board size and saves progress.
 /// </summary>
 public class GotNumberPopupView : MonoBehaviour {
 
